@@ -61,7 +61,7 @@ namespace GalaSoft.MvvmLight.Views
 
 		public void BindList<T>(Spinner targetSpinner, ObservableCollection<T> observableCollection, Func<int, T, View, View> viewTemplateFunction)
 		{
-            targetSpinner.Adapter = observableCollection.GetAdapter(viewTemplateFunction, DispatchMode.DispatchOnUIThread);
+            targetSpinner.Adapter = observableCollection.GetAdapter(viewTemplateFunction, DispatchMode.DispatchOnCurrentThread);
 		}
 
 		public void BindClick(View view, ICommand command)
