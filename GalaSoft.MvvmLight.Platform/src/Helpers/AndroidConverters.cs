@@ -1,4 +1,3 @@
-using Android.OS;
 using Android.Views;
 using System;
 
@@ -80,7 +79,7 @@ namespace GalaSoft.MvvmLight.Helpers
 		public static bool StringToBoolConverter(string sourceValue)
 		{
 			// True for any non-empty text, including whitespace only.
-			return !String.IsNullOrEmpty(sourceValue) ? true : false;
+			return !String.IsNullOrEmpty(sourceValue);
 		}
 
 		public static bool ReverseBoolConverter(bool sourceValue)
