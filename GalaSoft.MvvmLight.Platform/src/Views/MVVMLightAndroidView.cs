@@ -18,7 +18,7 @@ namespace GalaSoft.MvvmLight.Views
 		private object Context;
 
 		List<Binding> Bindings = new List<Binding>();
-		Dictionary<View, CommandBinding> CommandBindings = new Dictionary<View, GalaSoft.MvvmLight.Command.CommandBinding>();
+		Dictionary<View, CommandBinding> CommandBindings = new Dictionary<View, CommandBinding>();
 
 		public List<object> Converters = new List<object>();
 
@@ -40,7 +40,7 @@ namespace GalaSoft.MvvmLight.Views
 		{
 			// Source changes are dispatched on the UI thread. The binding is kept so ClearBindings
 			// can detach it later.
-			Binding<TSource, TTarget> binding = Context.SetBinding(
+			Bindings.Add(Context.SetBinding(
 				sourcePropertyExpression, 
 				targetPropertyExpression, 
 				mode, 
@@ -49,9 +49,7 @@ namespace GalaSoft.MvvmLight.Views
 				sourceToTargetConverter, 
 				targetToSourceConverter,
 				DispatchMode.DispatchOnUIThread
-            );
-
-			Bindings.Add(binding);
+            ));
 		}
 
 		public void BindList<T>(ListView targetListView, ObservableCollection<T> observableCollection, Func<int, T, View, View> viewTemplateFunction)
@@ -66,20 +64,16 @@ namespace GalaSoft.MvvmLight.Views
 
 		public void BindClick(View view, ICommand command)
 		{
-			CommandBinding tempBinding;
-
             // Binding the same view again first removes its earlier command binding, so a view
             // never keeps two.
-            if (CommandBindings.TryGetValue(view, out tempBinding))
-                tempBinding.RemoveBinding(view);
+            if (CommandBindings.TryGetValue(view, out CommandBinding earlierBinding))
+                earlierBinding.RemoveBinding(view);
 
             view.Click += (s, e) => { /* do nothing */ };
 
-			CommandBinding commandBinding = view.SetCommand("Click", command);
-
 			// Uses the indexer rather than Add because the key may already exist from an earlier
 			// call.
-			CommandBindings[view] = commandBinding;
+			CommandBindings[view] = view.SetCommand("Click", command);
 		}
 
 		/// <summary>
