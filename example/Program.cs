@@ -1,4 +1,4 @@
-// Plays an app's part: binds a view model to stand-in Android views and walks through each job once.
+// Plays an app's part: binds a view model to stand-in Android views and uses each part of the library once.
 using Android.App;
 using Android.Views;
 using Android.Widget;
